@@ -17,11 +17,10 @@ namespace SysBasic
 		/// </summary>
 		public static NetworkAdapterDetail GetNetworkAdapterDetail()
 		{
-			NetworkInterface adapter = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n =>
-				n.OperationalStatus == OperationalStatus.Up &&
-				n.NetworkInterfaceType != NetworkInterfaceType.Loopback &&
-				n.GetPhysicalAddress().GetAddressBytes().Length > 0);
-			byte[] bytes = adapter == null ? new byte[0] : adapter.GetPhysicalAddress().GetAddressBytes();
+			byte[] bytes = NetworkInterface.GetAllNetworkInterfaces()
+				.Where(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+				.Select(n => n.GetPhysicalAddress().GetAddressBytes())
+				.FirstOrDefault(address => address.Length > 0) ?? new byte[0];
 			return new NetworkAdapterDetail { MACAddress = string.Join(":", bytes.Select(b => b.ToString("X2"))) };
 		}
 	}
