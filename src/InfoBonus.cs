@@ -73,10 +73,10 @@ namespace BridaRex
 			{
 				case RegPanel.pnlGetRegCode:
 					SetPanel(this.grpRegCode);
-					this.btnPrev.Enabled = false;
 					break;
 				case RegPanel.pnlGetCustInfo:
 					this.SetPanel(this.grpYourDet);
+					this.btnPrev.Enabled = false;
 					break;
 				case RegPanel.pnlInvalid:
 					this.SetInvalidInfo();

@@ -56,7 +56,7 @@ namespace BridaRex.Tests
 				Button next = Find<Button>(form, "btnNext");
 				Button prev = Find<Button>(form, "btnPrev");
 				Assert.True(Find<GroupBox>(form, "grpRegCode").Visible);
-				Assert.False(prev.Enabled);
+				Assert.True(prev.Enabled);
 
 				next.PerformClick();
 				Assert.Equal("Please type your Order/Registration code.", Find<Label>(form, "lblErr").Text);
