@@ -236,7 +236,7 @@ namespace BridaRex
 		private void ShowError(Control control, string error)
 		{
 			lblErr.Text = error;
-			this.txtName.Focus();
+			control.Focus();
 			lblErr.Visible = true;
 			this.err.SetError(control, error);
 		}
