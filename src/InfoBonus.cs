@@ -123,6 +123,8 @@ namespace BridaRex
 			try
 			{
 				this.Cursor = Cursors.WaitCursor;
+				this.err.Clear();
+				lblErr.Text = "";
 				if (this.curPanel == RegPanel.pnlGetRegCode)
 				{
 					if (this.ValidateRegCode())
