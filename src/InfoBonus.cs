@@ -161,8 +161,7 @@ namespace BridaRex
 				{
 					if (this.ValidateCustInfo())
 					{
-						bool b = SendRegCode();
-						if (b)
+						if (SendRegCode())
 							this.ShowPanel(RegPanel.pnlGetRegCode);				
 					}
 				}
