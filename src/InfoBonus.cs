@@ -219,19 +219,19 @@ namespace BridaRex
 		/// </summary>
 		private bool ValidateCustInfo()
 		{
-			bool flag = true;
+			bool valid = true;
 			
 			if (string.IsNullOrEmpty(this.txtName.Text))
 			{
 				ShowError(this.txtName, "Please type your name.");
-				flag = false;
+				valid = false;
 			}
 			if (string.IsNullOrEmpty(this.txtEmail.Text))
 			{
 				ShowError(this.txtEmail, "Please type your email address.");
-				flag = false;
+				valid = false;
 			}
-			return flag;
+			return valid;
 		}
 		
 		private void ShowError(Control control, string error)
